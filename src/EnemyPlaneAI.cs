@@ -34,8 +34,7 @@ public class EnemyPlaneAI : MonoBehaviour {
 	}
 
 	public void shoot () {
-		// Runs numberOfBullectRounds + 1 times, so the default of 1 fires two pairs.
-		for (int x = 0; x <= numberOfBullectRounds; x++) {
+		for (int x = 0; x < numberOfBullectRounds; x++) {
 			var BulletObj = (GameObject)Instantiate (bullet);
 			BulletObj.transform.position = leftGunPosition.position;
 			BulletObj.transform.rotation = transform.rotation;

@@ -14,7 +14,7 @@ public class enemyGenerator : MonoBehaviour {
 	}
 
 	public void Main () {
-		// The int overload excludes 4, so the interval is always 3 seconds, after a 7 s delay.
-		InvokeRepeating("generateNewEnemy", 7, (float)Random.Range(3,4));
+		// The interval is 3 or 4 seconds, after a 7 s delay.
+		InvokeRepeating("generateNewEnemy", 7, (float)Random.Range(3,5));
 	}
 }

@@ -4,9 +4,8 @@ public class enemyPlaneTextureChange : MonoBehaviour {
 	public Texture[] texture;
 
 	public void Start () {
-		// The int overload excludes the max, giving indices 0 to Length - 2; an empty array
-		// throws.
-		renderer.material.mainTexture = texture[Mathf.RoundToInt (Random.Range (0, texture.Length - 1))];
+		// The int overload excludes the max, giving any index; an empty array throws.
+		renderer.material.mainTexture = texture[Mathf.RoundToInt (Random.Range (0, texture.Length))];
 		Destroy (this);
 	}
 }

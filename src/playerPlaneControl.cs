@@ -68,16 +68,16 @@ public class playerPlaneControl : MonoBehaviour
         playerTransform = transform;
 
         ///////////////////////// joy stick position and keyboard input //////////////////////
-        if (Input.GetKey(KeyCode.RightArrow) || Input.GetKey(KeyCode.D) || Joystick.position.x < -0.1f || Input.acceleration.y <= 0.1f) {
+        if (Input.GetKey(KeyCode.RightArrow) || Input.GetKey(KeyCode.D) || Joystick.position.x < -0.1f || Input.acceleration.y < -0.1f) {
             movement -= movementSpeed * Time.deltaTime;
         }
-        if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.A) || Joystick.position.x > 0.1f || Input.acceleration.y >= -0.1f) {
+        if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.A) || Joystick.position.x > 0.1f || Input.acceleration.y > 0.1f) {
             movement += movementSpeed * Time.deltaTime;
         }
-        if (Input.GetKey(KeyCode.UpArrow) || Joystick.position.y <= 0.1f) {
+        if (Input.GetKey(KeyCode.UpArrow) || Joystick.position.y < -0.1f) {
             movementUp += movementSpeed * Time.deltaTime;
         }
-        if(Input.GetKey(KeyCode.DownArrow) || Joystick.position.y >= -0.1f) {
+        if(Input.GetKey(KeyCode.DownArrow) || Joystick.position.y > 0.1f) {
             movementUp -= movementSpeed * Time.deltaTime;
         }
 
