@@ -31,7 +31,7 @@ namespace UnityEngine {
 		// An object outside the scene, for Instantiate: it neither runs nor is found.
 		public static GameObject Prefab (string name, string tag) => new GameObject (name) { tag = tag, prefab = true };
 
-		// Starts the level and plays it from the commands read, until Quit or the end of the input.
+		// Starts the level and plays it from the commands read.
 		public static void Play (string levelName, TextReader input) {
 			Time.timeScale = 1;
 			Time.time = 0;
@@ -39,8 +39,15 @@ namespace UnityEngine {
 			quit = false;
 			Input.held.Clear ();
 			Input.touches = new Touch[0];
+			Input.acceleration = Input.mousePosition = Vector3.zero;
+			GUI.click = null;
 			LoadLevel (levelName);
 			Load ();
+			Run (input);
+		}
+
+		// Plays on from the commands read, until Quit or the end of the input.
+		public static void Run (TextReader input) {
 			string line;
 			while (!quit && (line = input.ReadLine ()) != null) {
 				var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
