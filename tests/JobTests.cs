@@ -255,7 +255,7 @@ public class JobTests {
 	public void EnemyIntervalAndTextureTakeEveryChoice () {
 		var counts = new System.Collections.Generic.HashSet<int> ();
 		var picked = new System.Collections.Generic.HashSet<int> ();
-		for (int run = 0; run < 20; run++) {
+		for (int run = 0; run < 30; run++) {
 			Play ("Game", "frames 603");
 			var enemies = GameObject.FindGameObjectsWithTag ("enemy");
 			counts.Add (enemies.Length);

@@ -38,6 +38,7 @@ namespace UnityEngine {
 			frame = 0;
 			quit = false;
 			Input.held.Clear ();
+			pressed.Clear ();
 			Input.touches = new Touch[0];
 			Input.acceleration = Input.mousePosition = Vector3.zero;
 			GUI.click = null;
