@@ -43,7 +43,7 @@ namespace UnityEngine {
 			Input.acceleration = Input.mousePosition = Vector3.zero;
 			GUI.click = null;
 			LoadLevel (levelName);
-			Load ();
+			BuildPending ();
 			Run (input);
 		}
 
@@ -105,7 +105,7 @@ namespace UnityEngine {
 			Send (behaviour, "Main");
 		}
 
-		static void Load () {
+		static void BuildPending () {
 			foreach (var g in objects.ToList ())
 				Kill (g);
 			objects.Clear ();
@@ -151,7 +151,7 @@ namespace UnityEngine {
 			}
 			invokes.RemoveAll (c => c.owner.destroyed);
 			if (pending != null)
-				Load ();
+				BuildPending ();
 		}
 
 		static void Kill (Object obj) {
