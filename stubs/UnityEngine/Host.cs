@@ -108,7 +108,6 @@ namespace UnityEngine {
 		static void BuildPending () {
 			foreach (var g in objects.ToList ())
 				Kill (g);
-			objects.Clear ();
 			invokes.Clear ();
 			destroys.Clear ();
 			touching.Clear ();
