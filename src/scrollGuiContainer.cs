@@ -4,12 +4,14 @@ using System;
 [Serializable]
 public class scrollGuiContainer : MonoBehaviour
 {
+    float startTime;
 
     // Use this for initialization
     public virtual void Start()
     {
+        startTime = Time.time;
         var tempY = UnityEngine.Random.Range(1.0f, 2.0f);
-        var tempX = tempY * UnityEngine.Random.Range(-1, 1);
+        var tempX = tempY * UnityEngine.Random.Range(-1, 2);
 
         Vector3 position = transform.position;
         position.x = tempX;
@@ -25,10 +27,10 @@ public class scrollGuiContainer : MonoBehaviour
     {
         if (transform.position != Vector3.zero) {
             Vector3 position = transform.position;
-            position.x = Mathf.Lerp(transform.position.x, 0, Time.time / 2);
+            position.x = Mathf.Lerp(transform.position.x, 0, (Time.time - startTime) / 2);
             transform.position = position;
             position = transform.position;
-            position.y = Mathf.Lerp(transform.position.y, 0, Time.time / 2);
+            position.y = Mathf.Lerp(transform.position.y, 0, (Time.time - startTime) / 2);
             transform.position = position;
         }
 

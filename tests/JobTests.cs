@@ -207,6 +207,9 @@ public class JobTests {
 
 	[Fact]
 	public void Job14_SceneryScrollsSpinsAndSlides () {
+		// A container that starts after 2 s in the menu still slides from its start.
+		Play ("MainMenu", "frames 180; click 400 300; frames 3");
+		Assert.True (At ("GuiObjects").position != Vector3.zero);
 		Play ("Game", "frames 1");
 		var gui = At ("GuiObjects");
 		Assert.True (gui.position != Vector3.zero);
@@ -250,9 +253,10 @@ public class JobTests {
 		Assert.Equal (2, More ("show").Split ("  explosion [").Length - 1);
 	}
 
-	// Each slip mended in the enemy waves: the interval is 3 or 4 s, and any texture can be picked.
+	// Each slip mended in the chance: the enemy interval is 3 or 4 s, any texture can be picked, and the GUI
+	// container starts on the left, in the middle or on the right.
 	[Fact]
-	public void EnemyIntervalAndTextureTakeEveryChoice () {
+	public void ChancesTakeEveryChoice () {
 		var counts = new System.Collections.Generic.HashSet<int> ();
 		var picked = new System.Collections.Generic.HashSet<int> ();
 		for (int run = 0; run < 30; run++) {
@@ -265,5 +269,11 @@ public class JobTests {
 		}
 		Assert.Equal (new[] { 1, 2 }, counts.OrderBy (c => c));
 		Assert.Equal (new[] { 0, 1 }, picked.OrderBy (i => i));
+		var sides = new System.Collections.Generic.HashSet<int> ();
+		for (int run = 0; run < 50; run++) {
+			Play ("Game", "frames 1");
+			sides.Add (Math.Sign (At ("GuiObjects").position.x));
+		}
+		Assert.Equal (new[] { -1, 0, 1 }, sides.OrderBy (s => s));
 	}
 }
