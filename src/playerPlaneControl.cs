@@ -35,36 +35,29 @@ public class playerPlaneControl : MonoBehaviour
         if (machine == null)
          machine = GameObject.Find("GuiObjects/MACHINEgUN").guiTexture;
 
-        int scXYikd = -(int)( Screen.width / 4);
         Rect inset = missile.pixelInset;
-        inset.x = scXYikd;
+        inset.x = -(Screen.width / 4);
         missile.pixelInset = inset;
-        int scX = -(int)(Screen.width / 8);
         inset = machine.pixelInset;
-        inset.x = scX;
+        inset.x = -(Screen.width / 8);
         machine.pixelInset = inset;
-        int scYikdWidth = (int)(Screen.width / 10);
         inset = machine.pixelInset;
-        inset.width = scYikdWidth;
+        inset.width = Screen.width / 10;
         machine.pixelInset = inset;
-        int scYikdHeight = (int)(Screen.width / 10);
         inset = machine.pixelInset;
-        inset.height = scYikdHeight;
+        inset.height = Screen.width / 10;
         machine.pixelInset = inset;
-        int scXYikdh = (int)(Screen.width / 10); ;
         inset = missile.pixelInset;
-        inset.height = scXYikdh;
+        inset.height = Screen.width / 10;
         missile.pixelInset = inset;
-        int scXYikdw = (int)(Screen.width / 10);
         inset = missile.pixelInset;
-        inset.width = scXYikdw;
+        inset.width = Screen.width / 10;
         missile.pixelInset = inset;
 	}
 	
 	// Update is called once per frame
 	public virtual void Update () {
 
-        bool bMov = true;
         playerTransform = transform;
 
         ///////////////////////// joy stick position and keyboard input //////////////////////
@@ -82,10 +75,10 @@ public class playerPlaneControl : MonoBehaviour
         }
 
 
-        if (isMouse == bMov) {
+        if (isMouse) {
             movement = Input.mousePosition.x / Screen.width - 0.5f;
         }
-        if (isMobile == bMov) isMouse = false;
+        if (isMobile) isMouse = false;
         
 
         movement = Mathf.Clamp(movement, -0.4f, 0.4f);
@@ -112,18 +105,17 @@ public class playerPlaneControl : MonoBehaviour
 	}
  public virtual void shoot () {
   
-         bool isTouch = true;
          bool missileTouch = false;
          bool machineTouch = false;
 
 
          foreach (Touch touch in Input.touches)
          {
-             if (missile.HitTest (touch.position) == isTouch) {
+             if (missile.HitTest (touch.position)) {
                 machineTouch =false;
                 missileTouch = true;
              }
-             else if (machine.HitTest(touch.position) == isTouch) {
+             else if (machine.HitTest(touch.position)) {
                  missileTouch = false;
                  machineTouch = true;
              }
@@ -137,7 +129,7 @@ public class playerPlaneControl : MonoBehaviour
            
 
       
-        if (Input.GetKey (KeyCode.Space) || machineTouch==isTouch) {
+        if (Input.GetKey (KeyCode.Space) || machineTouch) {
             if(!shootaudio.isPlaying)
                 shootaudio.Play();
           
@@ -153,7 +145,7 @@ public class playerPlaneControl : MonoBehaviour
             shootaudio.Pause(); 
 
 
-        if (Input.GetKey (KeyCode.W) || missileTouch==isTouch) {
+        if (Input.GetKey (KeyCode.W) || missileTouch) {
                 if (seekerTime<=0) {
                     var missileInst = (GameObject)Instantiate(seeker);
                     missileInst.transform.position = transform.position + new Vector3(0, -0.02f, 0.1f);
