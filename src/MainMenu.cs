@@ -10,12 +10,11 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	public void OnGUI () {
-		var x = true;
 		GUI.skin = s1;
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), menuTex, ScaleMode.StretchToFill, true);
 		// The loading label is drawn on the pass after Start Game is pressed, so it shows before
 		// LoadLevel runs.
-		if (displayLoading == x) {
+		if (displayLoading) {
 			GUI.Button (new Rect (0, 0, Screen.width, Screen.height), "Loading Game...");
 			Application.LoadLevel (1);
 		} else {

@@ -28,9 +28,8 @@ public class healthDisplay : MonoBehaviour {
 		displayRestart = true;
 	}
 	public void OnGUI () {
-		var x = true;
 		GUI.skin = s1;
-		if (displayRestart == x) {
+		if (displayRestart) {
 			// Moves the parent to a fixed far point while the restart buttons cover the screen.
 			transform.parent.transform.position = new Vector3 (44, 44, 44);
 			if (GUI.Button (new Rect (0, 0, Screen.width, Screen.height / 2), "Replay Game")) {
