@@ -3,7 +3,7 @@ using UnityEngine;
 public class cameraScript : MonoBehaviour {
 	[System.NonSerialized]
 	public static int shakeAmount;
-	private Vector3 orignalPosition;
+	private Vector3 originalPosition;
 	public float speed;
 	public GameObject guiContainer;
 
@@ -12,7 +12,7 @@ public class cameraScript : MonoBehaviour {
 	}
 
 	public void Start () {
-		orignalPosition = new Vector3 (0, 1.668984f, -12.3f);
+		originalPosition = new Vector3 (0, 1.668984f, -12.3f);
 		// Statics survive level loads, so a new scene starts without shake.
 		shakeAmount = 0;
 		if (guiContainer == null) {
@@ -21,7 +21,7 @@ public class cameraScript : MonoBehaviour {
 	}
 
 	public void animateCamera () {
-		// Dollies forward until z passes -12.3, the z of orignalPosition.
+		// Dollies forward until z passes -12.3, the z of originalPosition.
 		if (!(transform.position.z > -12.3f)) {
 			transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z + speed);
 		}
@@ -36,7 +36,7 @@ public class cameraScript : MonoBehaviour {
 			guiContainer.transform.position = guiContainer.transform.position - delta;
 			shakeAmount--;
 		} else if (!(transform.position.z < -12.3f)) {
-			transform.position = orignalPosition;
+			transform.position = originalPosition;
 			guiContainer.transform.position = Vector3.zero;
 		}
 		if (Input.GetKey (KeyCode.Escape)) {

@@ -47,7 +47,7 @@ public class healthScript : MonoBehaviour {
 			if (shockwave != null) {
 				Instantiate (shockwave, transform.position, transform.rotation);
 			}
-			score.g++;
+			score.destroyed++;
 			// Overrides any shake in progress with 20 frames.
 			cameraScript.shakeAmount = 20;
 		}

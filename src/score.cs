@@ -4,14 +4,14 @@ using System;
 [Serializable]
 public class score : MonoBehaviour {
     [NonSerialized]
-    public static int g;
+    public static int destroyed;
 	// Use this for initialization
 	public virtual void Start () {
-        g = 0;
+        destroyed = 0;
 	}
 
     public virtual void update() {
-        guiText.text = "|Destroyed| :: " + g;
+        guiText.text = "|Destroyed| :: " + destroyed;
     }
 
     public virtual void Main() {

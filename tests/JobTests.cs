@@ -154,7 +154,7 @@ public class JobTests {
 		Assert.Contains (enemy.health, new[] { 80, 90 });
 		More ("frames 60");
 		Assert.True (enemy == null);
-		Assert.Equal (1, score.g);
+		Assert.Equal (1, score.destroyed);
 		Assert.InRange (cameraScript.shakeAmount, 1, 20);
 		var explosion = GameObject.Find ("explosion");
 		Assert.NotNull (GameObject.Find ("shockwave"));
@@ -244,12 +244,12 @@ public class JobTests {
 		More ("frames 2");
 		Assert.Equal (90, shot.health);
 		Assert.True (hit == null);
-		Assert.Equal (1, score.g);
+		Assert.Equal (1, score.destroyed);
 		Assert.Equal (90, player.health);
 		var rammer = Spawn (enemyPrefab, 0, -10.6f);
 		More ("frames 2");
 		Assert.True (rammer == null && player == null);
-		Assert.Equal (2, score.g);
+		Assert.Equal (2, score.destroyed);
 		Assert.Equal (2, More ("show").Split ("  explosion [").Length - 1);
 	}
 
