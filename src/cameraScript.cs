@@ -31,7 +31,7 @@ public class cameraScript : MonoBehaviour {
 		animateCamera ();
 		if (shakeAmount > 0) {
 			// Each axis moves by up to 0.001 * shakeAmount, so 25 gives up to 0.025.
-			var delta = new Vector3 (Random.Range (-0.5f, 0.5f), Random.Range (-0.5f, 0.5f), Random.Range (-0.5f, 0.5f)) * 0.002f * (float)shakeAmount;
+			var delta = new Vector3 (Random.Range (-0.5f, 0.5f), Random.Range (-0.5f, 0.5f), Random.Range (-0.5f, 0.5f)) * 0.002f * shakeAmount;
 			transform.position = transform.position - delta;
 			guiContainer.transform.position = guiContainer.transform.position - delta;
 			shakeAmount--;

@@ -6,7 +6,7 @@ public class destroyObjectafterxseconds : MonoBehaviour {
 	}
 
 	public void shake () {
-		var delta = new Vector3 (Random.Range (-0.5f, 0.5f), Random.Range (-0.5f, 0.5f), Random.Range (-0.5f, 0.5f)) * 0.002f * (float)25;
+		var delta = new Vector3 (Random.Range (-0.5f, 0.5f), Random.Range (-0.5f, 0.5f), Random.Range (-0.5f, 0.5f)) * 0.002f * 25;
 		transform.position = transform.position - delta;
 	}
 

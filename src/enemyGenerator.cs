@@ -15,6 +15,6 @@ public class enemyGenerator : MonoBehaviour {
 
 	public void Main () {
 		// The interval is 3 or 4 seconds, after a 7 s delay.
-		InvokeRepeating("generateNewEnemy", 7, (float)Random.Range(3,5));
+		InvokeRepeating("generateNewEnemy", 7, Random.Range(3,5));
 	}
 }
