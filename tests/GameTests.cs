@@ -1,4 +1,4 @@
-// One test a job of shared/jobs.md, playing the example's scenes from typed commands, then the rules they rest on.
+// A test for each thing the game offers, playing the example's scenes from typed commands, then the rules they rest on.
 using System;
 using System.IO;
 using System.Linq;
@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 	static StringWriter output;
 
 	// Starts the level as the example does and plays the commands (';' for a new line); returns what was printed.
@@ -28,7 +28,7 @@ public class JobTests {
 	static int Count (string tag) => GameObject.FindGameObjectsWithTag (tag).Length;
 
 	[Fact]
-	public void Job1_StartGameShowsLoadingThenLoadsGame () {
+	public void StartGameShowsLoadingThenLoadsGame () {
 		var shown = Play ("MainMenu", "click 400 300; frames 2; show");
 		Assert.Contains ("LoadLevel 1", shown);
 		Assert.Contains ("button \"Loading Game...\"", shown);
@@ -36,14 +36,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job2_MoreGamesOpensTheUrlAndExitQuits () {
+	public void MoreGamesOpensTheUrlAndExitQuits () {
 		var shown = Play ("MainMenu", "click 400 370; frames 1; click 400 430; frames 1; frames 5; show");
 		Assert.Contains ("OpenURL http://moregames.example/accounts/developer", shown);
 		Assert.EndsWith ("Quit" + Environment.NewLine, shown);
 	}
 
 	[Fact]
-	public void Job3_WorldButtonsAskForTheirLevels () {
+	public void WorldButtonsAskForTheirLevels () {
 		var shown = Play ("Links", "click 400 250; frames 1; click 400 500; frames 1");
 		Assert.Contains ("LoadLevel WorldCraft2", shown);
 		Assert.Contains ("LoadLevel WorldCraft3", shown);
@@ -51,14 +51,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job4_WebLinksOpenTheirUrls () {
+	public void WebLinksOpenTheirUrls () {
 		var shown = Play ("Links", "click 100 300; frames 1; click 100 450; frames 1");
 		Assert.Contains ("OpenURL https://play.google.com/store/apps/details?id=com.example.craftgame", shown);
 		Assert.Contains ("OpenURL http://games.example/", shown);
 	}
 
 	[Fact]
-	public void Job5_KeysPadTiltAndMouseSteerWithinTheClamps () {
+	public void KeysPadTiltAndMouseSteerWithinTheClamps () {
 		Play ("Game", "frames 120; hold RightArrow; frames 60");
 		var player = At ("Player");
 		Assert.Equal (-0.4f, player.position.x);
@@ -81,7 +81,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job6_MachineGunFiresPairsWithSound () {
+	public void MachineGunFiresPairsWithSound () {
 		Play ("Game", "hold Space; frames 11");
 		var bullets = GameObject.FindGameObjectsWithTag ("PlayerBullet");
 		Assert.Equal (new[] { -0.1f, 0.1f }, bullets.Select (b => MathF.Round (b.transform.position.x, 3)).OrderBy (x => x));
@@ -98,7 +98,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job7_MissileSeeksTheEnemyThenCoolsDown () {
+	public void MissileSeeksTheEnemyThenCoolsDown () {
 		Play ("Game", "frames 425; hold W; frames 1; release W; frames 6");
 		var missile = GameObject.FindGameObjectsWithTag ("seeker").Single ().GetComponent<seeker> ();
 		Assert.Equal (GameObject.FindGameObjectWithTag ("enemy"), missile.targetPlane);
@@ -111,7 +111,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job8_EnemiesComeFollowTheHeightBankAndLeave () {
+	public void EnemiesComeFollowTheHeightBankAndLeave () {
 		Play ("Game", "frames 415");
 		Assert.Equal (0, Count ("enemy"));
 		Get<healthScript> ("Player").health = 1000;
@@ -129,7 +129,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job9_EnemyFiresOnePairAtThePlayer () {
+	public void EnemyFiresOnePairAtThePlayer () {
 		Play ("Game", "frames 425");
 		var pair = GameObject.FindGameObjectsWithTag ("EnemyBullet");
 		Assert.Equal (2, pair.Length);
@@ -144,7 +144,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_ShotEnemyExplodesAndScores () {
+	public void ShotEnemyExplodesAndScores () {
 		Play ("Game", "frames 415; hold Space; frames 10");
 		Get<healthScript> ("Player").health = 1000;
 		var enemy = GameObject.FindGameObjectWithTag ("enemy").GetComponent<healthScript> ();
@@ -166,7 +166,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_HudShowsScoreDistanceAndHealth () {
+	public void HudShowsScoreDistanceAndHealth () {
 		Play ("Game", "frames 70");
 		Assert.Equal ("|Destroyed| :: 0", Get<GUIText> ("score").text);
 		Assert.Equal ("|DISTANCE| :: 1", Get<GUIText> ("distance").text);
@@ -176,7 +176,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_GameOverOffersReplayAndMenu () {
+	public void GameOverOffersReplayAndMenu () {
 		var shown = Play ("Game", "frames 1500; show");
 		Assert.Equal ("|Health| :: 0 ", Get<GUIText> ("health").text);
 		Assert.Equal (0.1f, Time.timeScale);
@@ -191,7 +191,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job13_CameraDolliesShakesAndEscapesToMenu () {
+	public void CameraDolliesShakesAndEscapesToMenu () {
 		Play ("Game", "frames 50");
 		var camera = Camera.main.transform;
 		Assert.InRange (camera.position.z, -13, -12.5f);
@@ -206,7 +206,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job14_SceneryScrollsSpinsAndSlides () {
+	public void SceneryScrollsSpinsAndSlides () {
 		// A container that starts after 2 s in the menu still slides from its start.
 		Play ("MainMenu", "frames 180; click 400 300; frames 3");
 		Assert.True (At ("GuiObjects").position != Vector3.zero);
